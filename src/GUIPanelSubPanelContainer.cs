@@ -28,6 +28,16 @@ public class GUIPanelSubPanelContainer<SubPanelType> : GUIPanel where SubPanelTy
 		}
 	}
 
+	public override void OnOpen(){
+		base.OnOpen();
+		foreach(SubPanelType sub in subPanels) sub.OnOpenParentPanel();
+	}
+
+	public override void OnClose(){
+		base.OnClose();
+		foreach(SubPanelType sub in subPanels) sub.OnCloseParentPanel();
+	}
+
 	/// <summary>
 	/// Looks up by exact type T; an unregistered type throws KeyNotFoundException rather than
 	/// returning null.

@@ -11,9 +11,8 @@ public class PopScale : MonoBehaviour
 	}
 	
 	void Update () {
-		// Cos plus 2 ranges over 1 to 3, so scale runs from 2*max - min to 3*max - 2*min, e.g. 3
-		// to 5 with the defaults, never down to minScale.
+		// Cos plus 1, halved, ranges over 0 to 1, so scale runs from minScale to maxScale.
 		gameObject.transform.localScale = Vector3.one *
-			(((Mathf.Cos(Time.timeSinceLevelLoad * speed) + 2) * (maxScale - minScale)) + minScale);
+			(((Mathf.Cos(Time.timeSinceLevelLoad * speed) + 1) / 2 * (maxScale - minScale)) + minScale);
 	}
 }

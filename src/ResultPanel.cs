@@ -145,7 +145,7 @@ public class ResultPanel : GUIPanel
 		// A tie counts as a loss.
 		lose.SetActive(resultScore <= enemyScore);
 
-		BGMMgrEx.Instance.Set( resultScore > enemyScore ? BGMType.Win : BGMType.Lose );
+		BGMMgrEx.Instance.Set( resultScore > enemyScore ? BGMType.GameClear : BGMType.GameOver );
 		iTween.PunchScale(
 			obj,
 			Vector3.one * 0.5f,
