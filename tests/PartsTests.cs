@@ -150,14 +150,21 @@ public class PartsTests
 		Assert.True(panel.GetSubPanel<PageB>().parentClosed);
 	}
 
-	[Fact]
-	public void ClickToolsPaintWhereTheMouseRayHits()
+	// The example's scene with a main camera 10 units above the arena's centre, looking down.
+	static GameObject CameraAboveTheArena()
 	{
 		Scene.Build();
 		var camera = new GameObject("Camera") { tag = "MainCamera" };
 		camera.AddComponent<Camera>();
 		camera.transform.position = new Vector3(0, 10, 0);
 		camera.transform.rotation = Quaternion.LookRotation(new Vector3(0, -1, 0));
+		return camera;
+	}
+
+	[Fact]
+	public void ClickToolsPaintWhereTheMouseRayHits()
+	{
+		GameObject camera = CameraAboveTheArena();
 		var brush = new P3D_Brush { Color = new Color(0, 0, 1), Size = 2 };
 		foreach (var tool in new[] { typeof(P3D_ClickToPaint), typeof(P3D_ClickToPaintAll), typeof(P3D_ClickToPaintSubstep) }) {
 			Host.Mouse(new Vector3(640, 360, 0));
@@ -180,11 +187,7 @@ public class PartsTests
 	[Fact]
 	public void ClickToolsSpawnAndThrowPrefabs()
 	{
-		Scene.Build();
-		var camera = new GameObject("Camera") { tag = "MainCamera" };
-		camera.AddComponent<Camera>();
-		camera.transform.position = new Vector3(0, 10, 0);
-		camera.transform.rotation = Quaternion.LookRotation(new Vector3(0, -1, 0));
+		GameObject camera = CameraAboveTheArena();
 		GameObject ball = Host.Asset(new GameObject("Ball"));
 		ball.AddComponent<Rigidbody>();
 		ball.AddComponent<P3D_DestroyAfterTime>().Life = 1;

@@ -72,7 +72,7 @@ namespace UnityEngine
 		public static bool fullScreen;
 	}
 
-	public enum KeyCode { None, Space, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, I, Q, S, W, Mouse0, Mouse1, Mouse2 }
+	public enum KeyCode { None, Space, UpArrow, DownArrow, RightArrow, LeftArrow, A, D, I, Q, S, W, Mouse0, Mouse1 }
 
 	public static class Input {
 		internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
