@@ -99,7 +99,8 @@ namespace UnityEngine
 	public static class Time {
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float timeSinceLevelLoad { get; internal set; }
+		// One scene is loaded, at the start of the run.
+		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get; internal set; }
 	}
 
