@@ -17,8 +17,8 @@ public class SumiEmitter : MonoBehaviour
 	
 	void emit(){
 		Ray ray = new Ray(emitPoint.transform.position, transform.up * -1);
-		// Excludes the layer index returned for this name from the mask.
-		int mask = ~LayerMask.NameToLayer("PaintaableStage");
+		// Only colliders on the paintable stage's layer are hit.
+		int mask = 1 << LayerMask.NameToLayer("PaintaableStage");
 		// 0.5 radius sphere cast reaching 3 units down from the emit point; each paintable hit is
 		// painted at its nearest surface point.
 		RaycastHit[] hits = Physics.SphereCastAll(ray, 0.5f, 3f, mask);

@@ -38,7 +38,7 @@ public class SumiSlipper : MonoBehaviour
 	bool checkColor(Vector3 pos, Vector3 dir){
 		RaycastHit hit;
 		Ray ray = new Ray(pos, dir);
-		int mask = ~LayerMask.NameToLayer("PaintaableStage");
+		int mask = 1 << LayerMask.NameToLayer("PaintaableStage");
 		if(!Physics.Raycast (ray, out hit, 1, mask))
 			return false;
 		
