@@ -53,7 +53,7 @@ public class ResourceMgr : ManagerBase<ResourceMgr> {
 
 	/// <summary>
 	/// Walks the cumulative weights: with weights 0.2, 0.3, 0.5 and r = 0.6, the result is index 2.
-	/// If the weights total less than r, the index equals the list count.
+	/// If the weights total less than r, the last index is returned.
 	/// </summary>
 	public int GetRandomIndex()
 	{
@@ -65,7 +65,7 @@ public class ResourceMgr : ManagerBase<ResourceMgr> {
 			if( r <= 0 )break;
 			index++;
 		}
-		return index;
+		return Mathf.Min(index, data.Count - 1);
 	}
 
 

@@ -161,13 +161,14 @@ public class ResultPanel : GUIPanel
 		setEnemyPer(val * 0.3f, val * 300 );
 	}
 	void updateStep2(float val){
-		// If both scores are 0, this divides 0 by 0.
-		float per1 = resultScore / ( resultScore + enemyScore );
-		float per2 = enemyScore / ( resultScore + enemyScore );
+		// If both scores are 0, both ratios are 0.
+		float total = resultScore + enemyScore;
+		float per1 = total > 0 ? resultScore / total : 0;
+		float per2 = total > 0 ? enemyScore / total : 0;
 		// At val=1 the bars continue from the fixed 50/30 tease and settle at the real ratio as
 		// val reaches 0.
-		setTeamPer(per1 + val * 0.5f, resultScore );
-		setEnemyPer(per2 - val * 0.3f, enemyScore );
+		setTeamPer(per1 + val * ( 0.5f - per1 ), resultScore );
+		setEnemyPer(per2 + val * ( 0.3f - per2 ), enemyScore );
 	}
 
 	void setTeamPer(float p, float score){

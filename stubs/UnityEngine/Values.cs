@@ -87,6 +87,7 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static int Clamp(int value, int min, int max) { return Math.Max(min, Math.Min(max, value)); }
 		public static float Clamp01(float value) { return Math.Max(0f, Math.Min(1f, value)); }
 	}
