@@ -10,12 +10,11 @@ public class InputMgr : ManagerBase<InputMgr> {
 
 
 	/// <summary>
-	/// Each array has eight slots, one per InputKey value cast to int, so the enum must stay within
-	/// eight entries.
+	/// Each array has one slot per InputKey value cast to int.
 	/// </summary>
-	bool[]	inputKey		= new bool[8];
-	bool[]	lastInputKey	= new bool[8];
-	bool[]	inputKeyDown	= new bool[8];
+	bool[]	inputKey		= new bool[(int)InputKey.MAX_NUMBER];
+	bool[]	lastInputKey	= new bool[(int)InputKey.MAX_NUMBER];
+	bool[]	inputKeyDown	= new bool[(int)InputKey.MAX_NUMBER];
 
 	Vector2 InputArrow = new Vector2();
 

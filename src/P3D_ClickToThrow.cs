@@ -28,7 +28,7 @@ public class P3D_ClickToThrow : MonoBehaviour
 		if (Prefab != null && mainCamera != null && Input.GetKeyDown(Requires) == true)
 		{
 			var ray = mainCamera.ScreenPointToRay(Input.mousePosition);
-			var obj = (GameObject)Instantiate(Prefab, ray.origin, Quaternion.LookRotation(ray.direction));
+			var obj = Instantiate(Prefab, ray.origin, Quaternion.LookRotation(ray.direction));
 			var body = obj.GetComponent<Rigidbody>();
 
 			if (body != null)
