@@ -64,10 +64,9 @@ public class PaintMgr : ManagerBase<PaintMgr>
 	protected override void EndResult(){
 		base.EndResult();
 		// boostup next game frame to fast load resource
-		GameObject old = this.paintableAreaRoot;
 		// The painted arena is replaced with a fresh copy of the prefab so the next game starts
 		// unpainted.
-		GameObject.Destroy(old);
+		GameObject.Destroy(paintableAreaRoot);
 		paintableAreaRoot = GameObject.Instantiate(paintableAreaPrefab);
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
