@@ -13,7 +13,7 @@ public class NavMeshAI : MonoBehaviour {
 	float nextCheckTime;
 
 	Vector3 lastPos;
-	float stackTime;
+	float stuckTime;
 	
 	void Start() {
 		player = SingletonMonoBehaviour<PlayerMgr>.Instance.player.gameObject;
@@ -31,7 +31,7 @@ public class NavMeshAI : MonoBehaviour {
 			return;
 
 		// The stuck check runs every frame, before the interval throttle.
-		stackCheck();
+		stuckCheck();
 		if (nextCheckTime > Time.time) 
 			return;
 		nextCheckTime = Time.time + CheckInterval;
@@ -65,21 +65,21 @@ public class NavMeshAI : MonoBehaviour {
 	/// Moving under 1 unit for 10 seconds counts as stuck; the car is pushed 3 units back only when
 	/// the player is at least 10 units away.
 	/// </summary>
-	void stackCheck() {
-		const float stackinterval = 10f;
+	void stuckCheck() {
+		const float stuckInterval = 10f;
 		if ((lastPos - transform.position).sqrMagnitude <= 1f) {
-			stackTime += Time.deltaTime;
-			if(stackTime >= stackinterval){
+			stuckTime += Time.deltaTime;
+			if(stuckTime >= stuckInterval){
 				float diff = (player.transform.position - transform.position).sqrMagnitude;
 				if(diff >= 100){
 					transform.position += transform.forward * -3;
-					stackTime = 0f;
+					stuckTime = 0f;
 					calcPos();
 				}
 			}
 		} else {
 			lastPos = transform.position;
-			stackTime = 0f;
+			stuckTime = 0f;
 		}
 	}
 
